@@ -97,8 +97,8 @@ public class Player : MonoBehaviour
     }
 
     /// <summary>
-    /// Restores full health at the cost of one herb; nothing happens and none is spent at zero
-    /// herbs or full health.
+    /// Restores full health at the cost of one herb; at zero herbs or full health it plays the
+    /// noHerb or unnecessaryHerb sound and none is spent.
     /// </summary>
     public void UseHerb()
     {
@@ -111,6 +111,14 @@ public class Player : MonoBehaviour
                 health = maxHealth;
                 Sounds.self.PlaySound(Constants.SoundNames.EatHerb);
             }
+            else
+            {
+                Sounds.self.PlaySound(Constants.SoundNames.UnnecessaryHerb);
+            }
+        }
+        else
+        {
+            Sounds.self.PlaySound(Constants.SoundNames.NoHerb);
         }
     }
 

@@ -13,8 +13,7 @@ public class VictoryScreenManager : MonoBehaviour
         if(Stats.instance != null)
         {
             TimeSpan time = TimeSpan.FromSeconds(Stats.instance.GameTime);
-            // Milliseconds run from 0 to 999, so {3:00} can print three digits after the dot.
-            string timeString = string.Format("{0:00}:{1:00}:{2:00}.{3:00}", time.Hours, time.Minutes, time.Seconds, time.Milliseconds);
+            string timeString = string.Format("{0:00}:{1:00}:{2:00}.{3:000}", time.Hours, time.Minutes, time.Seconds, time.Milliseconds);
             resultsText.text = "Time: " + timeString 
                 + "\nEnemies Defeated: " + Stats.instance.EnemiesKilled + "/15"
                 + "\nItems Found: " + Stats.instance.ItemsFound + "/13"
