@@ -1,5 +1,6 @@
 // Does the engine's part on the console: builds the four scenes from the scripts and plays them
 // from keys typed on standard input, one line a second of play.
+using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
 using UnityEngine;
@@ -22,19 +23,16 @@ public static class Scenes
     /// </summary>
     public static void Play(string line)
     {
-        KeyCode[] keys = line.Split(' ', System.StringSplitOptions.RemoveEmptyEntries)
-            .Where(word => System.Enum.IsDefined(typeof(KeyCode), word) || Unknown(word))
-            .Select(System.Enum.Parse<KeyCode>).ToArray();
+        List<KeyCode> keys = new List<KeyCode>();
+        foreach (string word in line.Split(' ', System.StringSplitOptions.RemoveEmptyEntries))
+        {
+            if (System.Enum.IsDefined(typeof(KeyCode), word)) { keys.Add(System.Enum.Parse<KeyCode>(word)); }
+            else { System.Console.WriteLine("Unknown key: " + word); }
+        }
         for (int frame = 0; frame < FramesPerSecond; ++frame)
         {
-            Engine.Frame(1f / FramesPerSecond, keys);
+            Engine.Frame(1f / FramesPerSecond, keys.ToArray());
         }
-    }
-
-    static bool Unknown(string word)
-    {
-        System.Console.WriteLine("Unknown key: " + word);
-        return false;
     }
 
     static void Title()

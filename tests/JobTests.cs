@@ -6,10 +6,9 @@ using Xunit;
 
 /// <summary>
 /// One test a job of shared/jobs.md, then the rules they rest on; each plays the example's scenes
-/// from a fresh title screen, a line of keys a second. The engine is static, so none run at once.
+/// from a fresh title screen, a line of keys a second. The engine is static: keep them in one class,
+/// so that none run at once.
 /// </summary>
-[assembly: CollectionBehavior(DisableTestParallelization = true)]
-
 public class JobTests
 {
     public JobTests()
@@ -27,7 +26,7 @@ public class JobTests
     }
 
     static Player player => GamePlay.theGame.thePlayer;
-    static Room entrance => player.currentRoom;
+    static Room Room(string name) => Object.FindObjectsOfType<Room>().Single(r => r.name == name);
     static Enemy[] enemies => GamePlay.theGame.theEnemies.GetComponentsInChildren<Enemy>();
     static Text[] texts => Object.FindObjectsOfType<Text>();
 
@@ -292,16 +291,16 @@ public class JobTests
     public void WorseItemsStayButCountOnceAndEachKindIsTaken()
     {
         Play("Return");
-        Room hall = entrance.northExit;
+        Room hall = Room("Hall");
         player.weapon.attackPower = 20;
         hall.Entered();
         hall.Entered();
         Assert.Equal(new[] { 20, 1 }, new[] { player.weapon.attackPower, Stats.instance.ItemsFound });
         player.weapon.attackPower = 5;
-        hall.northExit.Entered();
+        Room("Throne Room").Entered();
         Assert.True(Sounds.self.bestSwordPickup.isPlaying);
-        hall.westExit.Entered();
-        entrance.southExit.Entered();
+        Room("Armory").Entered();
+        Room("Cellar").Entered();
         Assert.Equal(new[] { 15, 4, 1 }, new[] { player.weapon.attackPower, player.armor.defensePower, player.herbCount });
     }
 
@@ -310,7 +309,7 @@ public class JobTests
     {
         Play("H", "Return");
         Enemy goblin = enemies[0];
-        goblin.currentRoom = entrance.northExit;
+        goblin.currentRoom = Room("Hall");
         player.health = 1000;
         UnityEngine.Random.InitState(1);
         bool moved = false;
@@ -318,7 +317,7 @@ public class JobTests
         {
             Play("");
             Assert.DoesNotContain(goblin.currentRoom.name, new[] { "Armory", "Throne Room" });
-            moved |= goblin.currentRoom != entrance.northExit;
+            moved |= goblin.currentRoom != Room("Hall");
         }
         Assert.True(moved);
     }

@@ -28,7 +28,6 @@ namespace UnityEngine
         {
             objects.ForEach(Object.Destroy);
             held = new HashSet<KeyCode>();
-            Application.quitRequested = false;
             Load(sceneName);
         }
 
