@@ -10,9 +10,9 @@ public class HelpSceneManager : MonoBehaviour
     // Update is called once per frame
     void Update()
     {
-        // Key release, not press, so the Return that opened this scene cannot bounce straight
-        // back.
-        if (Input.GetKeyUp(KeyCode.Return) || Input.GetKeyUp(KeyCode.Escape))
+        // Key press, not release, so the release of the Return that opened this scene cannot
+        // bounce straight back.
+        if (Input.GetKeyDown(KeyCode.Return) || Input.GetKeyDown(KeyCode.Escape))
         {
             UnityEngine.SceneManagement.SceneManager.LoadScene("TitleScene");
         }

@@ -78,14 +78,14 @@ public class JobTests
     }
 
     [Fact]
-    public void HelpSceneReturnsToTitleOnRelease()
+    public void HelpSceneReturnsToTitleOnAKeyPressedThere()
     {
-        Play("DownArrow", "Return", "Return");
+        Play("DownArrow", "Return", "");
         Assert.Equal("HelpScene", Engine.scene);
-        Play("");
+        Play("Return");
         Assert.Equal("TitleScene", Engine.scene);
         Engine.Start("HelpScene");
-        Play("Escape", "");
+        Play("Escape");
         Assert.Equal("TitleScene", Engine.scene);
     }
 
