@@ -66,7 +66,7 @@ public static class Scenes
         East(hall, spring);
 
         Player player = new GameObject("Player").AddComponent<Player>();
-        player.health = 10;
+        player.health = Constants.MaxHealth;
         player.facing = Direction.North;
         player.currentRoom = entrance;
         player.weapon = MakeItem("Dagger", ItemType.Weapon, 5);
